@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class FinalSceneTransition : MonoBehaviour {
+	MoveTo moveobj = new MoveTo ();
+	void Start () {
+		// Random.Range with ints excludes 15, so one of random1 to random14 plays when the scene
+		// starts.
+		GameObject.Find("random"+Random.Range(1,15)).GetComponent<AudioSource>().Play();
+	}
+	public void endscene () {
+		// When the arrow's move finishes, iTween calls nexteffect by its string name, so that
+		// method name has to stay unchanged.
+		iTween.MoveTo(GameObject.Find("next"),iTween.Hash("x",8.91f,"y",-1.14f,"time",1f,"easetype",iTween.EaseType.easeOutBounce,"oncomplete","nexteffect","oncompletetarget",gameObject));
+		for (int ji=1;ji<=2;ji++) {
+			GameObject.Find("subpar"+ji).GetComponent<ParticleSystem>().Play();
+		}
+		GameObject.Find("task5").GetComponent<AudioSource>().Play();
+		GameObject.Find("task4").GetComponent<AudioSource>().Play();
+		
+	}
+	void nexteffect () {
+		GameObject.Find("next").AddComponent<LeftArrowEffect>();
+	}
+	void next () {
+		
+	}
+	void Update () {
+		
+	}
+}

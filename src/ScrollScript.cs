@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class ScrollScript : MonoBehaviour
+{
+
+    public Vector2 speed = new Vector2(3, 0);
+    public Vector2 direction = new Vector2(-1, 0);
+
+    void Update()
+    {
+        // Scaling by deltaTime makes speed units per second; with the defaults it moves 3 units
+        // per second left.
+        Vector3 movement = new Vector3(
+            speed.x * direction.x,
+            speed.y * direction.y,
+            0f);
+
+        movement *= Time.deltaTime;
+        transform.Translate(movement);
+    }
+}
