@@ -24,6 +24,13 @@ public class DoorLevel : MonoBehaviour {
 		}
 		GameObject.Find("random"+Random.Range(1,15)).GetComponent<AudioSource>().Play();
 	}
+	// A button sends its message with no argument, so each door button calls its own method.
+	private void door1(){
+		door(1);
+	}
+	private void door2(){
+		door(2);
+	}
 	private void door(int num){
 		GameObject.Find("door"+num).GetComponent<tk2dButton>().enabled=false;
 		GameObject.Find("d"+num).GetComponent<tk2dSprite>().color = new Color(1,1,1,0);
@@ -85,9 +92,9 @@ public class DoorLevel : MonoBehaviour {
 		GameObject.Find("home").AddComponent<LeftArrowEffect>();
 		GameObject.Find("retry").AddComponent<rightarrow>();
 		GameObject.Find("rateus").AddComponent<DownArrowEffect>();
-		GameObject.Find("home").AddComponent<ButtonEffect>();
-		GameObject.Find("retry").AddComponent<ButtonEffect>();
-		GameObject.Find("rateus").AddComponent<ButtonEffect>();
+		GameObject.Find("home").AddComponent<ScaleBtnEffect>();
+		GameObject.Find("retry").AddComponent<ScaleBtnEffect>();
+		GameObject.Find("rateus").AddComponent<ScaleBtnEffect>();
 		GameObject.Find("home").GetComponent<tk2dButton>().enabled=true;
 		GameObject.Find("retry").GetComponent<tk2dButton>().enabled=true;
 		GameObject.Find("rateus").GetComponent<tk2dButton>().enabled=true;

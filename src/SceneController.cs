@@ -89,7 +89,7 @@ public class SceneController : MonoBehaviour {
 		GameObject.Find ("c2").GetComponent<BoxCollider> ().size = new Vector3 (1.99f, 2.74f, 2);
 		GameObject.Find ("c3").GetComponent<BoxCollider> ().size = new Vector3 (0.73f, 2.36f, 2);
 		GameObject.Find ("c1").AddComponent<jellyeffect> ();
-		GameObject.Find ("c2").AddComponent<ArrowEffect> ();
+		GameObject.Find ("c2").AddComponent<arrowneweffect> ();
 		GameObject.Find ("c3").AddComponent<jellyeffect> ();
 		GameObject.Find ("random"+Random.Range (1, 15)).GetComponent<AudioSource> ().Play ();
 		GameObject.Find ("dust1").GetComponent<BoxCollider>().enabled = true;
