@@ -59,8 +59,8 @@ public static class Example
     static void Add(GameObject go, string component)
     {
         Type type = typeof(Engine).Assembly.GetType(component) ?? typeof(Engine).Assembly.GetType("UnityEngine." + component);
-        if (type != null && type.IsSubclassOf(typeof(Component))) go.AddComponent(type);
-        else Engine.Out.WriteLine("no component called " + component);
+        if (type != null && type.IsSubclassOf(typeof(Component)) && type.GetConstructor(Type.EmptyTypes) != null) go.AddComponent(type);
+        else Engine.Out.WriteLine("no component " + component + " that can be added");
     }
 
     static void Show(GameObject go)
