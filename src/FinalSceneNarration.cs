@@ -11,8 +11,8 @@ public class FinalSceneNarration : MonoBehaviour {
 		// When the arrow's move finishes, iTween calls nexteffect by its string name, so that
 		// method name has to stay unchanged.
 		iTween.MoveTo(GameObject.Find("next"),iTween.Hash("x",8.91f,"y",-1.14f,"time",1f,"easetype",iTween.EaseType.easeOutBounce,"oncomplete","nexteffect","oncompletetarget",gameObject));
-		for (int ji=1;ji<=2;ji++) {
-			GameObject.Find("subpar"+ji).GetComponent<ParticleSystem>().Play();
+		for (int i=1;i<=2;i++) {
+			GameObject.Find("subpar"+i).GetComponent<ParticleSystem>().Play();
 		}
 		GameObject.Find("task5").GetComponent<AudioSource>().Play();
 		GameObject.Find("task4").GetComponent<AudioSource>().Play();

@@ -18,17 +18,17 @@ public class SceneController : MonoBehaviour {
 		GameObject.Find("ar1").GetComponent<tk2dSprite>().color = new Color (1f, 1f, 1f, 0);
 		// d5 loops linearly from the start, although d1 to d5 are made transparent just below.
 		iTween.MoveTo(GameObject.Find("d5"),iTween.Hash("x",3.223875f,"y",-2.392559f,"time",2f,"islocal",true,"easetype",iTween.EaseType.linear,"looptype",iTween.LoopType.loop));
-		for (int iiii=1; iiii<=5; iiii++) {
-			GameObject.Find ("d" + iiii).GetComponent<tk2dSprite> ().color = new Color (1f, 1f, 1f, 0);
+		for (int i=1; i<=5; i++) {
+			GameObject.Find ("d" + i).GetComponent<tk2dSprite> ().color = new Color (1f, 1f, 1f, 0);
 		}
 		itemsDg ();
 	}
 	void itemsDg () {
-		for (int iiii=1; iiii<=8; iiii++) {
-			GameObject.Find ("uten" + iiii).AddComponent<Draggable> ();
-			GameObject.Find ("uten" + iiii).AddComponent<jellyeffect> ();
-			GameObject.Find ("item" + iiii).AddComponent<Draggable> ();
-			GameObject.Find ("item" + iiii).AddComponent<jellyeffect> ();
+		for (int i=1; i<=8; i++) {
+			GameObject.Find ("uten" + i).AddComponent<Draggable> ();
+			GameObject.Find ("uten" + i).AddComponent<jellyeffect> ();
+			GameObject.Find ("item" + i).AddComponent<Draggable> ();
+			GameObject.Find ("item" + i).AddComponent<jellyeffect> ();
 		}
 	}
 	void chairbtntrue () {
@@ -79,10 +79,10 @@ public class SceneController : MonoBehaviour {
 		GameObject.Find ("scalesound").GetComponent<AudioSource> ().Play ();
 	}
 	void allgriditemsDg () {
-		for (int iiii=1; iiii<=3; iiii++) {
-			GameObject.Find ("c" + iiii).AddComponent<Draggable> ();
+		for (int i=1; i<=3; i++) {
+			GameObject.Find ("c" + i).AddComponent<Draggable> ();
 			// Trigger colliders let the pieces overlap targets without physical pushback.
-			GameObject.Find ("c" + iiii).GetComponent<BoxCollider> ().isTrigger = true;
+			GameObject.Find ("c" + i).GetComponent<BoxCollider> ().isTrigger = true;
 		}
 		// These sizes are set after the pop-in scaling, which ends at scale 1.
 		GameObject.Find ("c1").GetComponent<BoxCollider> ().size = new Vector3 (0.79f, 0.96f, 2);
@@ -179,8 +179,8 @@ public class SceneController : MonoBehaviour {
 	}
 	public void endscene () {
 		iTween.MoveTo(GameObject.Find("next"),iTween.Hash("x",3.48f,"y",-0.36f,"time",1f,"easetype",iTween.EaseType.easeOutBounce,"oncomplete","nexteffect","oncompletetarget",gameObject));
-		for (int ji=1;ji<=2;ji++) {
-			GameObject.Find("subpar"+ji).GetComponent<ParticleSystem>().Play();
+		for (int i=1;i<=2;i++) {
+			GameObject.Find("subpar"+i).GetComponent<ParticleSystem>().Play();
 		}
 		GameObject.Find("task5").GetComponent<AudioSource>().Play();
 		GameObject.Find("task4").GetComponent<AudioSource>().Play();
@@ -198,10 +198,10 @@ public class SceneController : MonoBehaviour {
 		// itemscounter is public static and set from outside this class; 16 matches the eight uten
 		// plus eight item objects. Raising it to 17 afterwards makes this block run only once.
 		if (itemscounter == 16) {
-			for (int iiii=1; iiii<=8; iiii++) {
+			for (int i=1; i<=8; i++) {
 				// Items are parented to the bin so they slide out with it; chairbtntrue then
 				// enables the chair only after the bin has left.
-				GameObject.Find ("item" + iiii).transform.parent = GameObject.Find ("bin").transform;
+				GameObject.Find ("item" + i).transform.parent = GameObject.Find ("bin").transform;
 			}
 			iTween.MoveTo(GameObject.Find("bin"),iTween.Hash("x",5.91f,"time",1f,"delay",0.6f,"easetype",iTween.EaseType.easeInBack,"oncomplete","chairbtntrue","oncompletetarget",gameObject));
 			GameObject.Find ("random"+Random.Range (1, 15)).GetComponent<AudioSource> ().Play ();
