@@ -13,8 +13,8 @@ public class CollisionScript : MonoBehaviour
 {
     public Vector3 Pos;
     private float ypos;
-    int flag1 = 0;
-    int flag2 = 0;
+    int posSaved = 0;
+    int stepTaken = 0;
     int flagb = 0;
     void Start()
     {
@@ -40,9 +40,9 @@ public class CollisionScript : MonoBehaviour
             other.gameObject.GetComponent<tk2dSprite>().SortingOrder = 5;
             GameObject.Find("ar2").GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, 0);
             ypos = ypos + 0.1f;
-            // The bounce ends by calling parentchange here with the item's name, so the item names
+            // The bounce ends by calling stopitem here with the item's name, so the item names
             // must be unique for GameObject.Find to hit the right object.
-            iTween.MoveTo(other.gameObject, iTween.Hash("x", 3.767332f, "y", ypos, "time", 1f, "islocal", true, "easetype", iTween.EaseType.easeOutBounce, "oncompleteparams", other.gameObject.transform.name, "oncomplete", "parentchange", "oncompletetarget", gameObject));
+            iTween.MoveTo(other.gameObject, iTween.Hash("x", 3.767332f, "y", ypos, "time", 1f, "islocal", true, "easetype", iTween.EaseType.easeOutBounce, "oncompleteparams", other.gameObject.transform.name, "oncomplete", "stopitem", "oncompletetarget", gameObject));
             iTween.RotateTo(other.gameObject, iTween.Hash("z", 1080f, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
             // Random.Range with ints excludes the upper bound, so this picks random1 to random14.
             GameObject.Find("random" + Random.Range(1, 15)).GetComponent<AudioSource>().Play();
@@ -57,33 +57,33 @@ public class CollisionScript : MonoBehaviour
     /// <summary>
     /// Stops the spin tween and clears any leftover rotation once the bounce lands.
     /// </summary>
-    void parentchange(string name)
+    void stopitem(string name)
     {
         iTween.Stop(GameObject.Find(name));
         GameObject.Find(name).transform.localRotation = Quaternion.Euler(0, 0, 0);
     }
     /// <summary>
-    /// flag1 records the tool position once; flag2 allows one fade step per stay. Both reset only
-    /// when the tool moves, so fading happens while dragging, not while resting.
+    /// posSaved records the tool position once; stepTaken allows one fade step per stay. Both reset
+    /// only when the tool moves, so fading happens while dragging, not while resting.
     /// </summary>
     void OnTriggerStay(Collider other)
     {
 
-        if (flag1 == 0)
+        if (posSaved == 0)
         {
             Pos = transform.position;
-            flag1 = 1;
+            posSaved = 1;
         }
 
          if(Pos!=transform.position)
         {
-            flag1 = 0;
-            flag2 = 0;
+            posSaved = 0;
+            stepTaken = 0;
         }
 
-        if (gameObject.transform.name == "c1" && other.gameObject.tag == "dust" && flag2 == 0)
+        if (gameObject.transform.name == "c1" && other.gameObject.tag == "dust" && stepTaken == 0)
         {
-            flag2 = 1;
+            stepTaken = 1;
             // Alpha drops 0.01 per step, so about 100 moves fade a full sprite; the branch ends
             // only once alpha goes below zero.
             if (other.gameObject.GetComponent<tk2dSprite>().color.a >= 0)
@@ -105,11 +105,11 @@ public class CollisionScript : MonoBehaviour
             }
         }
 
-        // flag2 is set even when the other collider isn't "floor", so a non-floor contact can use
-        // up this step.
-        if (gameObject.transform.name == "c2" && flag2 == 0)
+        // stepTaken is set even when the other collider isn't "floor", so a non-floor contact can
+        // use up this step.
+        if (gameObject.transform.name == "c2" && stepTaken == 0)
         {
-            flag2 = 1;
+            stepTaken = 1;
             if (other.gameObject.tag == "floor")
             {
                 if (other.gameObject.GetComponent<tk2dSprite>().color.a >= 0)
@@ -133,9 +133,9 @@ public class CollisionScript : MonoBehaviour
         }
 
 
-        if (gameObject.transform.name == "c3" && flag2 == 0)
+        if (gameObject.transform.name == "c3" && stepTaken == 0)
         {
-            flag2 = 1;
+            stepTaken = 1;
             if (other.gameObject.tag == "net")
             {
                 if (other.gameObject.GetComponent<tk2dSprite>().color.a >= 0)
