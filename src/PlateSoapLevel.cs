@@ -34,10 +34,10 @@ public class PlateSoapLevel : MonoBehaviour {
 		iTween.RotateTo(GameObject.Find("tap"),iTween.Hash("z",-90,"time",0.5f,"easetype",iTween.EaseType.easeInOutExpo,"oncomplete","","oncompletetarget",gameObject));
 		GameObject.Find("waterpar").GetComponent<ParticleSystem>().Play();
 		GameObject.Find("watersound").GetComponent<AudioSource>().Play();
-		StartCoroutine(platefoarmclear());
+		StartCoroutine(platefoamclear());
 		
 	}
-	private IEnumerator platefoarmclear(){
+	private IEnumerator platefoamclear(){
 		// The child name is read once before the loop because the same child is faded every frame
 		// below.
 		string childname = GameObject.Find("plate"+platedgcounter).transform.GetChild(0).transform.name;
