@@ -94,7 +94,7 @@ public class CollisionScript : MonoBehaviour
             {
                 // The dirt's first child is looked up by name, so that name must be unique in the
                 // scene.
-                string name = other.gameObject.transform.GetChild(0).transform.name;
+                string name = other.gameObject.transform.GetChild(0).name;
                 iTween.Stop(GameObject.Find(name));
                 // Moved to 100,100 to put it off screen.
                 GameObject.Find(name).transform.localPosition = new Vector2(100f, 100f);
@@ -144,7 +144,7 @@ public class CollisionScript : MonoBehaviour
                 }
                 else
                 {
-                    string name = other.gameObject.transform.GetChild(0).transform.name;
+                    string name = other.gameObject.transform.GetChild(0).name;
                     iTween.Stop(GameObject.Find(name));
                     GameObject.Find(name).transform.localPosition = new Vector2(100f, 100f);
                     Destroy(gameObject.GetComponent<Draggable>());

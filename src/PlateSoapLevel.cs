@@ -40,7 +40,7 @@ public class PlateSoapLevel : MonoBehaviour {
 	private IEnumerator platefoamclear(){
 		// The child name is read once before the loop because the same child is faded every frame
 		// below.
-		string childname = GameObject.Find("plate"+platedgcounter).transform.GetChild(0).transform.name;
+		string childname = GameObject.Find("plate"+platedgcounter).transform.GetChild(0).name;
 		// Each pass lowers alpha by 0.02 every 0.05 seconds, so a fully opaque soap layer clears
 		// in about 50 passes, roughly 2.5 seconds.
 		while(GameObject.Find("platesoap").GetComponent<tk2dSprite>().color.a>0){
