@@ -1,8 +1,4 @@
-using System;
-using System.Diagnostics;
 using UnityEngine;
-using Debug = UnityEngine.Debug;
-using Random = UnityEngine.Random;
 
 
 /// <summary>

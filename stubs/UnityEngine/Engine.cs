@@ -232,7 +232,3 @@ namespace UnityEngine
         }
     }
 }
-
-namespace UnityEngine.UI
-{
-}
