@@ -7,7 +7,7 @@ using Xunit;
 // The engine stand-in is one shared world: tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each job played through the example's scenes and commands, as a player would, then the rules they rest on.</summary>
+/// <summary>Each level, final scene and effect played through the example's scenes and commands, as a player would, then the rules they rest on.</summary>
 public class GameTests
 {
     readonly StringWriter output = new StringWriter();
